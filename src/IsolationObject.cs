@@ -1,0 +1,39 @@
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]public class IsolationObject{
+
+	public GameObject target;
+	public int isolationLayer;
+	public int formerLayerMask;
+	/// <summary>
+	/// Remembers only the root's layer. On reset that one value is put back on every renderer
+	/// child, whatever layer it had before.
+	/// </summary>
+	public virtual void isolate( GameObject _target, int _isolationLayer){
+		target = _target;
+		isolationLayer = _isolationLayer;
+		formerLayerMask = target.layer;
+		Component[] rendArr;
+		rendArr = target.GetComponentsInChildren(typeof(Renderer), true);
+		foreach (Component rend in rendArr){
+			GameObject goObj = (rend as Renderer).gameObject;
+			goObj.layer = isolationLayer;
+		}
+	}
+	
+	public virtual void resetlayer(){
+		if (target != null){
+			Component[] rendArr;
+			rendArr = target.GetComponentsInChildren(typeof(Renderer), true);
+			foreach (Component rend in rendArr){
+				GameObject goObj = (rend as Renderer).gameObject;
+				goObj.layer = formerLayerMask;
+			}
+		}
+	}
+	
+	public virtual void destroy(){
+		target = null;
+	}
+}

@@ -27,6 +27,13 @@ using UnityEngine;
        particleGroup[1] = string.Empty; 
     }
 
+	/// <summary>
+	/// The engine drives the routing each frame.
+	/// </summary>
+	public void Update () {
+		updateTouch();
+	}
+
 	public ProxyTouch[] updateTouch(){
 		ProxyTouch[] currentHash = ProxyTouchManager.DefaultManager().touches(); 
 		return updateTouch( currentHash );

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// Sends the same touch messages as InteractionObject, so the swipe controller gets the on*Touch

@@ -1,0 +1,1 @@
+[System.Serializable]public enum ProxyTouchPhase { Began, Moved, Stationary, Ended, Canceled, Null }

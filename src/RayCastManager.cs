@@ -200,7 +200,7 @@ using UnityEngine;
 	/// </summary>
 	public void makeSwipeObject (ProxyTouch evt){
 		if (swipeController != null && evt.deltaPosition.magnitude > 1){
-			InteractionObject io = new InteractionObject();
+			InteractionObject io = new SwipeObject();
 			io.createIO(evt.fingerId, swipeController);
 			io.useCollider = false;
 			interactionObjects.Add(io);

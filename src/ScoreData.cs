@@ -53,16 +53,17 @@ public class ScoreData : MonoBehaviour {
 		return returnVal;
 	}
 	public virtual  int getTotalStars (){
-		// iterate over all numbers between 1 and levelLimit and sum all the stars
+		// iterate over every zone from 1 to zoneLimit and every level between 1 and levelLimit and sum all the stars
 		int returnVal = 0;
-		// Always reads zone 20's keys, not a sum across zones.
 		var zoneLimit = 20;
-		for(var i = 1; i <= bonusLevelLimit; i++) {
-			var levelNumber = i;
-			var fullLoc = "World"+zoneLimit+"_level"+levelNumber;
-			var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
-			returnVal = returnVal + starVal;
-			Debug.Log("cnt :"+returnVal+" "+starVal);
+		for(var zone = 1; zone <= zoneLimit; zone++) {
+			for(var i = 1; i <= bonusLevelLimit; i++) {
+				var levelNumber = i;
+				var fullLoc = "World"+zone+"_level"+levelNumber;
+				var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
+				returnVal = returnVal + starVal;
+				Debug.Log("cnt :"+returnVal+" "+starVal);
+			}
 		}
 		Debug.Log("total stars :"+returnVal);
 		return returnVal;

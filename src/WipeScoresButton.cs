@@ -11,6 +11,7 @@ public class WipeScoresButton : RollOverButton {
 	public override void  doAction (){
 		if(!isUsed) { 
 			base.doAction();
+			scoreData.wipeAllStars();
 			Debug.Log("wipedScores");
 		}
 	}

@@ -73,7 +73,7 @@ namespace UnityEngine {
 	}
 
 	public class Camera : Behaviour {
-		public const float pixelsPerUnit = 96;
+		private const float pixelsPerUnit = 96;
 
 		// Orthographic along +z: the screen centre lies on the camera's position.
 		public Ray ScreenPointToRay(Vector3 position) {

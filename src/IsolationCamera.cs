@@ -12,7 +12,7 @@ using UnityEngine;
 	private int layerMask;
 	public HashArray isolationBin = new HashArray();
 	
-	public void Start () {
+	public void Awake () {
 		layerMask = 12;
 		
 		if (targetCamera == null){
@@ -25,6 +25,9 @@ using UnityEngine;
 		// throws.
 		targetTransform = targetCamera.transform;	
 		
+		if (isolationCamera == null){
+			isolationCamera = GetComponent(typeof(Camera)) as Camera;
+		}
 		isolationCamera.enabled = false;
 			
 		Component[] rendArr;
@@ -131,13 +134,14 @@ using UnityEngine;
 	
 	/// <summary>
 	/// Returns the single _IsolationCamera, creating the object or component when missing. A
-	/// freshly created one has no isolationCamera assigned.
+	/// freshly created object gets its own camera, drawing layer 12 only.
 	/// </summary>
 	public static IsolationCamera isoCamera(){
 		GameObject isoCameraGO = GameObject.Find("_IsolationCamera");
 		
 		if (isoCameraGO == null){
 			isoCameraGO = new GameObject("_IsolationCamera");
+			(isoCameraGO.AddComponent(typeof(Camera)) as Camera).cullingMask = 1 << 12;
 			isoCameraGO.AddComponent(typeof(IsolationCamera));
 		}
 		

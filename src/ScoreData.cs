@@ -152,8 +152,8 @@ public class ScoreData : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Zones are numbered by child order, not by object name, and only levels 1 to 20 are reset;
-	/// level 1 stays unlocked.
+	/// Zones are numbered by child order, not by object name, and the levels the scans read are
+	/// reset; level 1 stays unlocked.
 	/// </summary>
 	public virtual int wipeAllStars() {
 		int returnVal = 0;
@@ -162,7 +162,7 @@ public class ScoreData : MonoBehaviour {
 		foreach (var level in levels) {
 			var testLevel = level as LevelNames;
 			var levelArray = testLevel.levelNames;
-			for(var i = 1; i <= 20; i++) {
+			for(var i = 1; i <= bonusLevelLimit; i++) {
 				var levelNumber = i;
 				var fullLoc = "World"+worldCount+"_level"+levelNumber;
 				PlayerPrefs.SetInt(fullLoc+"_stars",0);

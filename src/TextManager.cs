@@ -68,8 +68,10 @@ public class TextManager : QuadManager {
 	public override float getLetterPercent (string str){
 		forceUVRects();
 		var index = 0;
-		// Only the first character is used; empty strings throw and unknown characters index -1.
+		// Only the first character is used; empty strings throw and unknown characters get the
+		// half-letter gap that renderText leaves for them.
 		var charVal = letters.IndexOf(str[index]);
+		if (!isValid(charVal)) return .5f;
 		return float.Parse(numbers[charVal], System.Globalization.CultureInfo.InvariantCulture);
 	}
 	
@@ -102,7 +104,7 @@ public class TextManager : QuadManager {
 		
 		var index = 0;
 		var charVal = letters.IndexOf(str[index]);
-		retQuad = uvQuads[charVal];
+		if (isValid(charVal)) retQuad = uvQuads[charVal];
 		
 		return retQuad;
 	}
@@ -113,7 +115,7 @@ public class TextManager : QuadManager {
 		
 		for(var i = 0; i < strLength; i++) {
 			var charVal = letters.IndexOf(str[i]);
-			retQuad[i] = uvQuads[charVal];
+			if (isValid(charVal)) retQuad[i] = uvQuads[charVal];
 		}
 		
 		return retQuad;

@@ -74,6 +74,7 @@ namespace UnityEngine {
 
 	public class Camera : Behaviour {
 		private const float pixelsPerUnit = 96;
+		public int cullingMask = -1;
 
 		// Orthographic along +z: the screen centre lies on the camera's position.
 		public Ray ScreenPointToRay(Vector3 position) {

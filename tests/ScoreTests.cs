@@ -48,11 +48,12 @@ public class ScoreTests : Scene {
 		b.scoreData = scores();
 		stars(1, 1, 3);
 		stars(2, 20, 2);
+		stars(2, 30, 1);
 		click(512, 384);
 		Assert.Equal(0, b.scoreData.getTotalStars());
 		Assert.Equal(0, PlayerPrefs.GetInt("World1_level1_locked", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("World2_level2_locked", 0));
-		Assert.Equal(1, PlayerPrefs.GetInt("World1_level20_locked", 0));
+		Assert.Equal(1, PlayerPrefs.GetInt("World1_level30_locked", 0));
 	}
 
 	[Fact]

@@ -88,6 +88,9 @@ public class TextTests : Scene {
 		Assert.Equal(new Vector2(0.0625f, 0.9375f), b.lowerLeft);
 		Assert.Equal(new Vector2(0.125f, 1), b.upperRight);
 		Assert.Equal(new[] { manager.getQuad(0), b }, manager.getLetterQuads("ab"));
+		Assert.Equal(new[] { b, null }, manager.getLetterQuads("b "));
+		Assert.Null(manager.getLetterQuad(" "));
+		Assert.Equal(0.5f, manager.getLetterPercent(" "));
 		Assert.False(manager.isValid(-1));
 	}
 

@@ -12,15 +12,22 @@ public class WorldTests : Scene {
 		return s;
 	}
 
-	[Fact]
-	public void isolationShowsObjectsOnLayer12ThroughACameraAtTheMainPoseAndResets() {
+	private static GameObject mainCamera() {
 		GameObject eye = make("Main Camera", 3, 4);
 		eye.tag = "MainCamera";
 		add<Camera>(eye);
+		return eye;
+	}
+
+	[Fact]
+	public void isolationShowsObjectsOnLayer12ThroughACameraAtTheMainPoseAndResets() {
+		GameObject eye = mainCamera();
 		GameObject iso = make("_IsolationCamera", 0, 0);
+		iso.active = false;
 		IsolationCamera isolation = add<IsolationCamera>(iso);
 		isolation.isolationCamera = add<Camera>(iso);
 		Renderer backdrop = state(iso);
+		iso.active = true;
 		GameObject monster = make("monster", 0, 0);
 		monster.layer = 5;
 		Renderer skin = state(monster);
@@ -39,6 +46,20 @@ public class WorldTests : Scene {
 		IsolationCamera.ResetIsolation();
 		IsolationCamera.ActivateIsolation();
 		Assert.True(isolation.isolationCamera.enabled);
+	}
+
+	[Fact]
+	public void isolationMakesItsOwnCameraWhenTheSceneHasNone() {
+		GameObject eye = mainCamera();
+		GameObject monster = make("monster", 0, 0);
+		Renderer skin = state(monster);
+		IsolationCamera.IsolateGameObject(monster);
+		Engine.Frame();
+		Camera isolation = IsolationCamera.isoCamera().isolationCamera;
+		Assert.Equal(12, skin.gameObject.layer);
+		Assert.True(isolation.enabled);
+		Assert.Equal(1 << 12, isolation.cullingMask);
+		Assert.Equal(eye.transform.position, isolation.transform.position);
 	}
 
 	[Fact]

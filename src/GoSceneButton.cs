@@ -22,7 +22,7 @@ using UnityEngine;
 		
 		// A SceneHopper object, if present, takes the scene name through QueueNextScene; otherwise
 		// the level loads straight away.
-		GameObject go = GameObject.Find("SceneHopper") as GameObject;
+		GameObject go = GameObject.Find("SceneHopper");
 		if (go != null){
 			go.SendMessage("QueueNextScene",s); 
 		}else{	

@@ -21,7 +21,7 @@ using UnityEngine;
 	/// useCollider set.
 	/// </summary>
 	public virtual void createIO( int fId, GameObject _target){
-		coll = _target.collider as Collider;
+		coll = _target.collider;
 		target = _target;
 		fingerId = fId;
 		grabTime = Time.time;

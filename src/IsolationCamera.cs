@@ -106,18 +106,18 @@ using UnityEngine;
 	}
 	
 	public static void ActivateIsolation( ){
-		IsolationCamera go = isoCamera() as IsolationCamera;
-		go.activateCamera();
+		IsolationCamera isoCam = isoCamera();
+		isoCam.activateCamera();
 	}
 	
 	public static void IsolateGameObject( GameObject go){
-		IsolationCamera isoCam = isoCamera() as IsolationCamera;
+		IsolationCamera isoCam = isoCamera();
 		isoCam.isolateObject(go);
 		isoCam.activateCamera();
 	}
 	
 	public static void IsolateGroup(GameObject[] goList){
-		IsolationCamera isoCam = isoCamera() as IsolationCamera;
+		IsolationCamera isoCam = isoCamera();
 		foreach (GameObject go in goList){
 			if (go != null){
 				isoCam.isolateObject(go);
@@ -127,7 +127,7 @@ using UnityEngine;
 	}
 	
 	public static void ResetIsolation(){
-		IsolationCamera isoCam = isoCamera() as IsolationCamera;
+		IsolationCamera isoCam = isoCamera();
 		isoCam.resetIsolation();
 		isoCam.deActivateCamera();
 	}

@@ -94,7 +94,7 @@ using UnityEngine;
 				doubleWhammy.fingerId = 0;
 				doubleWhammy.deltaTime = Time.deltaTime;
 				doubleWhammy.deltaPosition = -lastPos + (Vector2)Input.mousePosition;
-				doubleWhammy.position = (Vector2)Input.mousePosition;
+				doubleWhammy.position = Input.mousePosition;
 				doubleWhammy.phase = ProxyTouchPhase.Ended;
 				doubleWhammy.hitLoc = hitLoc;
 				doubleWhammy.hitTime = hitTime;
@@ -106,7 +106,7 @@ using UnityEngine;
 		}
 		// Stored after the mouse touch is built, so deltaPosition is the move since the previous
 		// call; for example, (100,50) to (110,50) gives (10,0).
-		lastPos = (Vector2)Input.mousePosition;
+		lastPos = Input.mousePosition;
 		
 		int len = currentHash.length;
 		
@@ -125,7 +125,7 @@ using UnityEngine;
 		newTouch.fingerId = 0;
 		newTouch.deltaTime = Time.deltaTime;
 		newTouch.deltaPosition = -lastPos + (Vector2)Input.mousePosition;
-		newTouch.position = (Vector2)Input.mousePosition;
+		newTouch.position = Input.mousePosition;
 		newTouch.hitLoc = hitLoc;
 		newTouch.hitTime = hitTime;
 		

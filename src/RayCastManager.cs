@@ -231,7 +231,7 @@ using UnityEngine;
 	public bool checkItem(ProxyTouch evt, InteractionObject io){
 		Ray ray = camera.ScreenPointToRay( evt.position);
 		RaycastHit hit;
-		Collider collider = io.coll as Collider;
+		Collider collider = io.coll;
 		if ( collider.Raycast ( ray , out hit , Mathf.Infinity) ) {
 			return true;
 		}else{

@@ -18,13 +18,11 @@ using UnityEngine;
 	}
 		
 	public void GoScene(){
-		string s = destinationScene;
-		
 		// A SceneHopper object, if present, takes the scene name through QueueNextScene; otherwise
 		// the level loads straight away.
 		GameObject go = GameObject.Find("SceneHopper");
 		if (go != null){
-			go.SendMessage("QueueNextScene",s); 
+			go.SendMessage("QueueNextScene",destinationScene); 
 		}else{	
 			Application.LoadLevel(destinationScene);
 		}

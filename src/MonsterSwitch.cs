@@ -22,8 +22,6 @@ public class MonsterSwitch : MonoBehaviour {
 	/// Shows exactly one of the two renderers to match activated; both must be assigned.
 	/// </summary>
 	public virtual void  setStartState (){
-		var tVal = true;
-		var fVal = false;
 		
 		switch(activated) {
 			case true:
@@ -53,8 +51,6 @@ public class MonsterSwitch : MonoBehaviour {
 	/// Each hit flips the state; a non-toggle switch flips once and then ignores further hits.
 	/// </summary>
 	public virtual void  hitByBall (ContactPoint contact){
-		var tVal = true;
-		var fVal = false;
 		Debug.Log("gotcha");
 		if(isEnabled) {
 			switch(activated) {

@@ -48,8 +48,7 @@ using UnityEngine;
 		int j;
 		int removeLocation = 0;
 		InteractionObject io;
-		int l = theTouches.Length;
-		int len = l;
+		int len = theTouches.Length;
 		// With no touches at all, every live interaction gets clearUpTouch and is dropped. Index 0
 		// is always read because each removal shifts the list down.
 		if( len == 0 ){
@@ -63,7 +62,7 @@ using UnityEngine;
 		}
 		
 		HashArray notaccountedFor = new HashArray();
-		if( l > 0 ){
+		if( len > 0 ){
 			for( int touchIndex=0; touchIndex < theTouches.Length; touchIndex++){
 				bool foundTouch = false;
 			

@@ -57,8 +57,7 @@ public class ScoreData : MonoBehaviour {
 		int returnVal = 0;
 		var zoneLimit = 20;
 		for(var zone = 1; zone <= zoneLimit; zone++) {
-			for(var i = 1; i <= bonusLevelLimit; i++) {
-				var levelNumber = i;
+			for(var levelNumber = 1; levelNumber <= bonusLevelLimit; levelNumber++) {
 				var fullLoc = "World"+zone+"_level"+levelNumber;
 				var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
 				returnVal = returnVal + starVal;
@@ -73,7 +72,6 @@ public class ScoreData : MonoBehaviour {
 	/// Percent of levels in the zone with at least one star, truncated; e.g. 12 of 30 gives 40.
 	/// </summary>
 	public virtual  int getZoneCompletionStatus (int zone){
-		bool isGlobal = true;
 
 		float comp = 0;
 		float compDen = 0;
@@ -84,9 +82,7 @@ public class ScoreData : MonoBehaviour {
 		foreach (var level in levels) {
 			var testLevel = level as LevelNames;
 			if(testLevel.gameObject.name == ""+zone) {
-				var levelArray = testLevel.levelNames;
-				for(var i = 1; i <= bonusLevelLimit; i++) {
-					var levelNumber = i;
+				for(var levelNumber = 1; levelNumber <= bonusLevelLimit; levelNumber++) {
 					var fullLoc = "World"+zone+"_level"+levelNumber;
 					var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
 					if(starVal > 0)
@@ -103,7 +99,6 @@ public class ScoreData : MonoBehaviour {
 		/// Same as above, but a level counts only when it has 3 or more stars.
 		/// </summary>
 		public virtual  int getZoneCompletionStatusStars (int zone){
-		bool isGlobal = true;
 
 		float comp = 0;
 		float compDen = 0;
@@ -112,9 +107,7 @@ public class ScoreData : MonoBehaviour {
 		foreach (var level in levels) {
 			var testLevel = level as LevelNames;
 			if(testLevel.gameObject.name == ""+zone) {
-				var levelArray = testLevel.levelNames;
-				for(var i = 1; i <= bonusLevelLimit; i++) {
-					var levelNumber = i;
+				for(var levelNumber = 1; levelNumber <= bonusLevelLimit; levelNumber++) {
 					var fullLoc = "World"+zone+"_level"+levelNumber;
 					var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
 					if(starVal >= 3)
@@ -138,9 +131,7 @@ public class ScoreData : MonoBehaviour {
 		foreach (var level in levels) {
 			var testLevel = level as LevelNames;
 			if(testLevel.gameObject.name == ""+zone) {
-				var levelArray = testLevel.levelNames;
-				for(var i = 1; i <= bonusLevelLimit; i++) {
-					var levelNumber = i;
+				for(var levelNumber = 1; levelNumber <= bonusLevelLimit; levelNumber++) {
 					var fullLoc = "World"+zone+"_level"+levelNumber;
 					var starVal = PlayerPrefs.GetInt(fullLoc+"_stars",0);
 					returnVal = returnVal + starVal;
@@ -161,9 +152,7 @@ public class ScoreData : MonoBehaviour {
 		var levels = gameObject.GetComponentsInChildren(typeof(LevelNames));	
 		foreach (var level in levels) {
 			var testLevel = level as LevelNames;
-			var levelArray = testLevel.levelNames;
-			for(var i = 1; i <= bonusLevelLimit; i++) {
-				var levelNumber = i;
+			for(var levelNumber = 1; levelNumber <= bonusLevelLimit; levelNumber++) {
 				var fullLoc = "World"+worldCount+"_level"+levelNumber;
 				PlayerPrefs.SetInt(fullLoc+"_stars",0);
 				if(levelNumber != 1) PlayerPrefs.SetInt(fullLoc+"_locked",1);
@@ -182,8 +171,6 @@ public class ScoreData : MonoBehaviour {
 		var worldNameHolder = GameObject.Find("_LevelNames");
 		var testString  = Application.loadedLevelName;
 		string levelString = null;
-		
-		var found = false;
 		
 		var worldDef= "World1_level";
 		var levelNumber = 1;

@@ -67,10 +67,9 @@ public class TextManager : QuadManager {
 	
 	public override float getLetterPercent (string str){
 		forceUVRects();
-		var index = 0;
 		// Only the first character is used; empty strings throw and unknown characters get the
 		// half-letter gap that renderText leaves for them.
-		var charVal = letters.IndexOf(str[index]);
+		var charVal = letters.IndexOf(str[0]);
 		if (!isValid(charVal)) return .5f;
 		return float.Parse(numbers[charVal], System.Globalization.CultureInfo.InvariantCulture);
 	}
@@ -99,11 +98,9 @@ public class TextManager : QuadManager {
 	}
 	
 	public override UVQuad getLetterQuad(string str) {
-		var strLength = str.Length;
 		UVQuad retQuad = null;
 		
-		var index = 0;
-		var charVal = letters.IndexOf(str[index]);
+		var charVal = letters.IndexOf(str[0]);
 		if (isValid(charVal)) retQuad = uvQuads[charVal];
 		
 		return retQuad;
@@ -128,6 +125,6 @@ public class TextManager : QuadManager {
 	
 	public override bool isValid (int i){
 		//this is not safe. Its hacky to say a space is not valid, and therfor gets skipped by all of this.
-		return ((i >= 0 && i < letters.Length) ? true : false);
+		return (i >= 0 && i < letters.Length);
 	}
 }

@@ -2,18 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// Redraws chosen objects alone through a second camera placed at the main camera's pose. The
-/// objects are moved onto layer 12, held in layerMask.
+/// objects are moved onto layer 12, held in isolationLayer.
 /// </summary>
 [System.Serializable]public class IsolationCamera : MonoBehaviour {
 
 	public Camera targetCamera;
 	private Transform targetTransform;
 	public Camera isolationCamera;
-	private int layerMask;
+	private int isolationLayer;
 	public HashArray isolationBin = new HashArray();
 	
 	public void Awake () {
-		layerMask = 12;
+		isolationLayer = 12;
 		
 		if (targetCamera == null){
 			findMainCamera();
@@ -90,7 +90,7 @@ using UnityEngine;
 			int len = isolationBin.length;
 			for (int i = 0; i < len; i ++){
 				IsolationObject io = isolationBin.Get(0) as IsolationObject;
-				io.resetlayer();
+				io.resetLayer();
 				io.destroy();
 				isolationBin.RemoveAt(0);
 			}
@@ -101,7 +101,7 @@ using UnityEngine;
 	
 	public void isolateObject( GameObject go){
 		IsolationObject io = new IsolationObject();
-		io.isolate(go, layerMask);
+		io.isolate(go, isolationLayer);
 		isolationBin.Add(io);
 	}
 	

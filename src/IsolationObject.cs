@@ -4,7 +4,7 @@ using UnityEngine;
 
 	public GameObject target;
 	public int isolationLayer;
-	public int formerLayerMask;
+	public int formerLayer;
 	/// <summary>
 	/// Remembers only the root's layer. On reset that one value is put back on every renderer
 	/// child, whatever layer it had before.
@@ -12,7 +12,7 @@ using UnityEngine;
 	public virtual void isolate( GameObject _target, int _isolationLayer){
 		target = _target;
 		isolationLayer = _isolationLayer;
-		formerLayerMask = target.layer;
+		formerLayer = target.layer;
 		Component[] rendArr;
 		rendArr = target.GetComponentsInChildren(typeof(Renderer), true);
 		foreach (Component rend in rendArr){
@@ -21,13 +21,13 @@ using UnityEngine;
 		}
 	}
 	
-	public virtual void resetlayer(){
+	public virtual void resetLayer(){
 		if (target != null){
 			Component[] rendArr;
 			rendArr = target.GetComponentsInChildren(typeof(Renderer), true);
 			foreach (Component rend in rendArr){
 				GameObject goObj = (rend as Renderer).gameObject;
-				goObj.layer = formerLayerMask;
+				goObj.layer = formerLayer;
 			}
 		}
 	}

@@ -120,7 +120,7 @@ using UnityEngine;
 
 	}
 			
-	public ProxyTouch getMouseTouch(int ID){
+	public ProxyTouch getMouseTouch(int button){
 		ProxyTouch newTouch = new ProxyTouch();
 		newTouch.fingerId = 0;
 		newTouch.deltaTime = Time.deltaTime;
@@ -129,11 +129,11 @@ using UnityEngine;
 		newTouch.hitLoc = hitLoc;
 		newTouch.hitTime = hitTime;
 		
-		if( Input.GetMouseButtonDown(ID)){
+		if( Input.GetMouseButtonDown(button)){
 			 newTouch.phase = ProxyTouchPhase.Began;
-		}else if(Input.GetMouseButton(ID)){
+		}else if(Input.GetMouseButton(button)){
 			 newTouch.phase = ProxyTouchPhase.Moved;
-		}else if(Input.GetMouseButtonUp(ID)){
+		}else if(Input.GetMouseButtonUp(button)){
 			 newTouch.phase = ProxyTouchPhase.Ended;
 		}else if(lastPhase == ProxyTouchPhase.Ended){
 			newTouch.phase = ProxyTouchPhase.Null;

@@ -35,8 +35,8 @@ using UnityEngine;
 	}
 
 	public ProxyTouch[] updateTouch(){
-		ProxyTouch[] currentHash = ProxyTouchManager.DefaultManager().touches(); 
-		return updateTouch( currentHash );
+		ProxyTouch[] touches = ProxyTouchManager.DefaultManager().touches(); 
+		return updateTouch( touches );
 	}
 
 	/// <summary>
@@ -61,7 +61,7 @@ using UnityEngine;
 			}
 		}
 		
-		HashArray notaccountedFor = new HashArray();
+		HashArray notAccountedFor = new HashArray();
 		if( len > 0 ){
 			for( int touchIndex=0; touchIndex < theTouches.Length; touchIndex++){
 				bool foundTouch = false;
@@ -157,7 +157,7 @@ using UnityEngine;
 				}
 				
 				if (!foundTouch){
-					notaccountedFor.Add( theTouches[touchIndex]);
+					notAccountedFor.Add( theTouches[touchIndex]);
 					
 				}
 			}
@@ -176,13 +176,13 @@ using UnityEngine;
 		}
 		
 		
-		int len2 = notaccountedFor.length;
+		int len2 = notAccountedFor.length;
 		ProxyTouch[] earr = new ProxyTouch[ len2 ];
 		for(int eind=0; eind < len2; eind++){
-			earr[eind] = notaccountedFor.Get(eind) as ProxyTouch;
+			earr[eind] = notAccountedFor.Get(eind) as ProxyTouch;
 		}
 		
-		notaccountedFor.Clear();		
+		notAccountedFor.Clear();		
 		return earr;
 	}
 	public void checkButtonsPress(ProxyTouch evt){

@@ -19,10 +19,10 @@ public class TextManager : QuadManager {
 	}
 	
 	public virtual void Awake (){
-		var sprites	 = gameObject.GetComponentsInChildren(typeof(TextChunk),true);
-		foreach (var sprite in sprites) {
+		var chunks	 = gameObject.GetComponentsInChildren(typeof(TextChunk),true);
+		foreach (var chunk in chunks) {
 			// Turns on inactive TextChunk children so their Awake runs and they render.
-			sprite.gameObject.active = true;
+			chunk.gameObject.active = true;
 		}
 	}
 	

@@ -44,17 +44,17 @@ public class ToggleAnimationSwitch : MonsterSwitch {
 		gatherAnimations();
 		var i = 0;
 		// Throws if animations is unassigned; null entries also throw.
-		var myList = animations.Length;
-		for(i = 0; i < myList;i = i+1) {
+		var animationCount = animations.Length;
+		for(i = 0; i < animationCount;i = i+1) {
 			var myAnimation = animations[i];
 			if(!myAnimation.isPlaying) {
 				myAnimation.Play();
 			} else {
-				foreach (AnimationState ci in myAnimation) {
-					if(ci.speed <= 0) {
-						ci.speed = 1;
+				foreach (AnimationState state in myAnimation) {
+					if(state.speed <= 0) {
+						state.speed = 1;
 					} else {
-						ci.speed = 0;
+						state.speed = 0;
 					}
 				}
 			}

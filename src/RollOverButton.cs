@@ -20,13 +20,13 @@ using UnityEngine;
 		GameObject go = GameObject.Find("CursorControl");
 		if (go == null){
 			go = Instantiate(Resources.Load("cursorController")) as GameObject;
-			go.name = ("CursorControl");
+			go.name = "CursorControl";
 		}
 		cursor = go.GetComponent(typeof(CursorDisplay)) as CursorDisplay;
 		cursor.showArrow();
 		// The collider is made a trigger so the button still gets rays and mouse events without
 		// blocking physics.
-		if (!(collider == null)) collider.isTrigger = true;
+		if (collider != null) collider.isTrigger = true;
 		
 		setOff();
 		base.Start();

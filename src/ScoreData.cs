@@ -24,7 +24,7 @@ public class ScoreData : MonoBehaviour {
 	    	case GamePlayType.APP:
 	    		bonusLevelLimit = 20;
 	    		break;
-	    	default:                // Can optionally be used for a default case
+	    	default:
 	    		break;
 	  	}
 	  	// This overrides whatever the switch chose, so every method below scans levels 1 to 30.

@@ -40,7 +40,7 @@ public class SpriteConstructor : MonoBehaviour {
 			inst = this;
 			if(SM == null) SM = GetComponent(typeof(SpriteManager)) as SpriteManager;
 			
-			SendMessage("Enable",(SendMessageOptions.DontRequireReceiver));
+			SendMessage("Enable",SendMessageOptions.DontRequireReceiver);
 			isInited = true;
 		}
 	}

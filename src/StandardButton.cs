@@ -15,7 +15,7 @@ using UnityEngine;
 		GameObject go = GameObject.Find("CursorControl");
 		if (go == null){
 			go = Instantiate(Resources.Load("cursorController")) as GameObject;
-			go.name = ("CursorControl");
+			go.name = "CursorControl";
 		}
 		cursor = go.GetComponent(typeof(CursorDisplay)) as CursorDisplay;
 		cursor.showArrow();

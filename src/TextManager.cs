@@ -36,7 +36,7 @@ public class TextManager : QuadManager {
 	/// </summary>
 	public override void MakeUVRects (){
 		// numbers is only filled here, so letterSpace fails until the rects are built.
-		numbers = factors.Split("|"[0]);
+		numbers = factors.Split('|');
 		var numChars = letters.Length;
 		uvRects = new Rect[numChars];
 		uvQuads = new UVQuad[numChars];

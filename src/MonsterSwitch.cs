@@ -22,7 +22,6 @@ public class MonsterSwitch : MonoBehaviour {
 	/// Shows exactly one of the two renderers to match activated; both must be assigned.
 	/// </summary>
 	public virtual void  setStartState (){
-		
 		switch(activated) {
 			case true:
 				onState.enabled = true;

@@ -72,7 +72,6 @@ public class ScoreData : MonoBehaviour {
 	/// Percent of levels in the zone with at least one star, truncated; e.g. 12 of 30 gives 40.
 	/// </summary>
 	public virtual  int getZoneCompletionStatus (int zone){
-
 		float comp = 0;
 		float compDen = 0;
 
@@ -99,7 +98,6 @@ public class ScoreData : MonoBehaviour {
 		/// Same as above, but a level counts only when it has 3 or more stars.
 		/// </summary>
 		public virtual  int getZoneCompletionStatusStars (int zone){
-
 		float comp = 0;
 		float compDen = 0;
 
